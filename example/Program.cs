@@ -23,7 +23,7 @@ public static class Program
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
-		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject first = GameObject.Find(words[0]), target = words.Length > 1 ? GameObject.Find(words[1]) : null;
 		float seconds;
 		KeyCode key;
 		if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -37,8 +37,8 @@ public static class Program
 			target.transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
 		else if (words[0] == "show" && words.Length == 2 && target)
 			Show(target, "");
-		else if (words.Length == 2 && GameObject.Find(words[0]))
-			Send(GameObject.Find(words[0]), words[1]);
+		else if (words.Length == 2 && first)
+			Send(first, words[1]);
 		else
 			Console.WriteLine("Unknown command or object: " + line);
 	}
