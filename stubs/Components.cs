@@ -78,8 +78,8 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public Vector3 velocity;
-		public float mass = 1;
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { if (!isKinematic) velocity = velocity + force * (Time.deltaTime / mass); }
+		/// <summary>A body of mass 1 pushed for one frame; no turning.</summary>
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { if (!isKinematic) velocity = velocity + force * Time.deltaTime; }
 	}
 
 	/// <summary>An axis-aligned box: its object's world position and scale.</summary>
