@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
@@ -38,7 +37,7 @@ public static class Program
 		else if (words[0] == "show" && words.Length == 2 && target)
 			Show(target, "");
 		else if (words.Length == 2 && first)
-			Send(first, words[1]);
+			first.SendMessage(words[1]);
 		else
 			Console.WriteLine("Unknown command or object: " + line);
 	}
@@ -56,19 +55,6 @@ public static class Program
 			Console.WriteLine("Scene loaded: " + SceneManager.loadedScenes.Last());
 			Scene.Build();
 		}
-	}
-
-	/// <summary>Unity's SendMessage: the method of that name on the object's scripts, private ones too.</summary>
-	static void Send(GameObject target, string method)
-	{
-		foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-		{
-			MethodInfo info = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (info == null) continue;
-			info.Invoke(script, null);
-			return;
-		}
-		Console.WriteLine("Unknown method: " + method);
 	}
 
 	static void Show(GameObject go, string indent)

@@ -97,7 +97,7 @@ namespace UnityEngine
 		/// <summary>A moving body: non-kinematic ones travel by their velocity each frame.</summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody body in GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(b => b && !b.isKinematic))
+			foreach (Rigidbody body in GameObject.Active<Rigidbody>().Where(b => !b.isKinematic))
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 		}
 
@@ -108,7 +108,7 @@ namespace UnityEngine
 			float nearest = maxDistance;
 			float length = Vector3.Distance(direction, Vector3.zero);
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x / length, direction.y / length, direction.z / length };
-			foreach (BoxCollider box in GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<BoxCollider>()).Where(b => b && b.enabled))
+			foreach (BoxCollider box in GameObject.Active<BoxCollider>().Where(b => b.enabled))
 			{
 				Vector3 c = box.transform.position, s = box.transform.lossyScale;
 				float[] min = { c.x - Math.Abs(s.x) / 2, c.y - Math.Abs(s.y) / 2, c.z - Math.Abs(s.z) / 2 };

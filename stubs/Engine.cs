@@ -80,14 +80,19 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live(bool enabledOnly)
 		{
-			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-				.Where(b => b && (b.enabled || !enabledOnly)).ToList();
+			return GameObject.Active<MonoBehaviour>().Where(b => b.enabled || !enabledOnly).ToList();
 		}
 
-		static object Call(MonoBehaviour target, string method)
+		/// <summary>A script's method without parameters, found by name as Unity does, private ones too.</summary>
+		internal static MethodInfo Method(MonoBehaviour target, string method)
+		{
+			return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+		}
+
+		internal static object Call(MonoBehaviour target, string method)
 		{
 			if (!target) return null;
-			MethodInfo info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo info = Method(target, method);
 			try { return info == null ? null : info.Invoke(target, null); }
 			catch (TargetInvocationException e) { Console.WriteLine("Exception in " + target.GetType().Name + "." + method + ": " + e.InnerException); return null; }
 		}

@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+			return GameObject.Active<Component>().FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public override string ToString() { return name; }
@@ -70,6 +70,20 @@ namespace UnityEngine
 		{
 			if (!activeInHierarchy) return null;
 			return GetComponent(type) ?? transform.children.Select(t => t.gameObject.GetComponentInChildren(type)).FirstOrDefault(c => c != null);
+		}
+
+		/// <summary>The live components of type T on active objects.</summary>
+		internal static IEnumerable<T> Active<T>() where T : Component
+		{
+			return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => c);
+		}
+
+		/// <summary>Calls the method of that name, private ones too, on each of this object's scripts that has it.</summary>
+		public void SendMessage(string methodName)
+		{
+			var receivers = components.OfType<MonoBehaviour>().Where(b => Engine.Method(b, methodName) != null).ToList();
+			if (receivers.Count == 0) Debug.Log("SendMessage " + methodName + " has no receiver!");
+			foreach (MonoBehaviour receiver in receivers) Engine.Call(receiver, methodName);
 		}
 
 		/// <summary>Active objects only.</summary>

@@ -41,7 +41,7 @@ public class WeaponTests : World
 		gun.bulletsLeft = 1;
 		gun.clips = 1;
 		Run("Firearm FireStart");
-		for (int i = 0; i < 60 && gun.bulletsLeft > 0; i++) Frame();
+		FrameUntil(() => gun.bulletsLeft == 0);
 		Run("Firearm FireEnd", "wait 0.2");
 		Assert.Equal(gun.bulletsPerClip, gun.bulletsLeft);
 		Assert.Equal(0, gun.clips);
@@ -58,7 +58,7 @@ public class WeaponTests : World
 		crate.localScale = new Vector3(6, 6, 0.5f);
 		Run("Firearm FireStart");
 		ProjectileDecals decal = null;
-		for (int i = 0; i < 60 && decal == null; i++) { Frame(); decal = Projectiles().FirstOrDefault(d => d.transform.parent == crate); }
+		FrameUntil(() => (decal = Projectiles().FirstOrDefault(d => d.transform.parent == crate)) != null);
 		Run("Firearm FireEnd");
 		Assert.NotNull(decal);
 
@@ -80,7 +80,7 @@ public class WeaponTests : World
 		var gun = Get<Firearm>("Firearm");
 		gun.range = 30;
 		Run("Firearm FireStart");
-		for (int i = 0; i < 60 && gun.bulletsLeft == gun.bulletsPerClip; i++) Frame();
+		FrameUntil(() => gun.bulletsLeft < gun.bulletsPerClip);
 		Run("Firearm FireEnd", "wait 1");
 
 		var shots = Projectiles().Where(d => d.projectileRange == 30).ToArray();

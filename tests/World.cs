@@ -43,5 +43,11 @@ public abstract class World
 
 	protected static void Frame() { Program.Wait(Time.deltaTime); }
 
+	/// <summary>Runs frames until done, one second at the most.</summary>
+	protected static void FrameUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 60 && !done(); i++) Frame();
+	}
+
 	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }
