@@ -188,6 +188,11 @@ public class GameOverTests : World
 		Assert.True(girl.GetComponent<Animator>().enabled);
 		Assert.True(bones.All(b => b.isKinematic));
 
+		var bare = new GameObject("BareGirl", typeof(GirlController)).GetComponent<GirlController>();
+		foreach (var field in typeof(GirlController).GetFields()) field.SetValue(bare, field.GetValue(girl.GetComponent<GirlController>()));
+		Run("BareGirl enableRagdoll", "BareGirl disableRagdoll");
+		Assert.True(bones.All(b => b.isKinematic));
+
 		Run("move Girl 1 2 3", "Girl transformSkeleton");
 		Transform skeleton = GameObject.Find("SkeletonGirl").transform;
 		Assert.Equal(girl.position, skeleton.position);

@@ -358,11 +358,10 @@ public class GameOverController : MonoBehaviour
 				// Uses == rather than >=, so if tick 20 is never observed the screen stays in
 				// INIT.
 				if(AppDefine.tick == 20) {
-					// Blocks the trophy button until achieveMove re-enables it after the unlock
-					// animation.
-					lifeButton.enabled = false;
-				
 					if(deadNumber != 0) {
+						// Blocks the trophy button until achieveMove re-enables it after the unlock
+						// animation.
+						lifeButton.enabled = false;
 						getAchieve();
 					}
 				

@@ -51,7 +51,9 @@ public class GirlController : MonoBehaviour
 	{
 		// The animator is switched on before the bones go kinematic, so they follow the animation
 		// again rather than physics.
-		transform.gameObject.GetComponent<Animator>().enabled = true;
+		if(transform.gameObject.GetComponent<Animator>()) {
+			transform.gameObject.GetComponent<Animator>().enabled = true;
+		}
 
 		Pelvis.GetComponent<Rigidbody>().isKinematic = true;
 		LThigh.GetComponent<Rigidbody>().isKinematic = true;
@@ -73,7 +75,7 @@ public class GirlController : MonoBehaviour
 		transform.position = girlPos;
 		transform.rotation = girlRot;
 
-		// Guarded because this object may have no Animator. disableRagdoll has no such guard.
+		// Guarded because this object may have no Animator.
 		if(transform.gameObject.GetComponent<Animator>()) {
 			transform.gameObject.GetComponent<Animator>().enabled = false;
 		}
