@@ -70,10 +70,9 @@ trailRenderer = (TrailRenderer)trail.GetComponent(typeof(TrailRenderer));
 }
 
 public void Update() {
-    bool enabled = true;
     // Recycles a visible-flag-on but off-screen, idle projectile (such as a decal) once any player
     // is beyond resetDistance.
-    if (!beingFired && GetComponent<Renderer>().enabled == enabled && GetComponent<Renderer>().isVisible == false) {
+    if (!beingFired && GetComponent<Renderer>().enabled && GetComponent<Renderer>().isVisible == false) {
     foreach(Transform player  in projectileList.allPlayers) 
         {
             float distance = Vector3.Distance(player.position, Projectile.position);

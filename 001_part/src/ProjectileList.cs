@@ -14,14 +14,13 @@ public List<GameObject> removableProjectiles = new List<GameObject>();
 public GameObject currentProjectile;
 
 public void Start() {
-bool enabled = true;
     foreach(Transform player  in players.transform) 
     {
     allPlayers.Add(player.transform);
     }
-    foreach(Transform Hit  in transform) 
+    foreach(Transform projectile  in transform) 
     {
-    allProjectiles.Add(Hit.gameObject);
+    allProjectiles.Add(projectile.gameObject);
     }
     foreach(Transform player  in allPlayers) 
     {
@@ -29,7 +28,7 @@ bool enabled = true;
 
         // The player with an enabled AudioListener is treated as the current one; the last match
         // wins.
-        if (Listener.enabled == enabled) 
+        if (Listener.enabled) 
         {
             currentPlayer = player;
         }
