@@ -5,10 +5,7 @@ public class GetMeshUVsCoordinates : MonoBehaviour { // ### Change name of class
 public Vector2[] uvs;
 public GetMeshUVsCoordinates() {}
 public void Start() {
-    Mesh mesh = (Mesh)((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
-    Vector3[] vertices = mesh.vertices;
-    uvs = new Vector2[vertices.Length];
-    // Replaces the freshly allocated array with the mesh's own UV copy.
+    Mesh mesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
     uvs = mesh.uv;
 
 }

@@ -98,7 +98,7 @@ public void Update() {
     
     // Kinematic marks a stopped projectile, so no raycast is made once it has landed or expired.
     if (GetComponent<Rigidbody>().isKinematic == false) {
-    RaycastHit hitDecal = new RaycastHit();
+    RaycastHit hitDecal;
     Debug.DrawRay (Projectile.position, Projectile.forward*raycastDistance, Color.red);
     // Looks ahead only raycastDistance along the flight direction; a projectile moving farther
     // than that per frame can pass through thin surfaces.
@@ -112,8 +112,7 @@ public void Update() {
         
         trailRenderer.enabled = false;
         
-        Quaternion hitRotation = Quaternion.LookRotation(hitDecal.normal);
-        Projectile.rotation = hitRotation;
+        Projectile.rotation = Quaternion.LookRotation(hitDecal.normal);
         // Random spin around the surface normal so repeated holes do not look identical.
         Projectile.eulerAngles = new Vector3(Projectile.eulerAngles.x, Projectile.eulerAngles.y, Projectile.eulerAngles.z + (UnityEngine.Random.Range(10,340)));
         // Slight lift off the surface prevents the decal from z-fighting with it.

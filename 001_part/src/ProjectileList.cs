@@ -46,7 +46,7 @@ public void FindAvProjectiles() {
      ProjectileDecals getScript = (ProjectileDecals)projectile.GetComponent(typeof(ProjectileDecals));  
          // The Contains check keeps each projectile in the free list at most once.
          if (getScript.available == false && getScript.beingFired == false && availableProjectiles.Contains(projectile) == false) {
-         availableProjectiles.Add(projectile.gameObject);
+         availableProjectiles.Add(projectile);
          getScript.available = true;
          }
     }
@@ -54,14 +54,14 @@ public void FindAvProjectiles() {
     foreach(GameObject projectile in availableProjectiles) {
     ProjectileDecals getScript = (ProjectileDecals)projectile.GetComponent(typeof(ProjectileDecals));
         if (getScript.available == false && removableProjectiles.Contains(projectile) == false) {
-        removableProjectiles.Add(projectile.gameObject);
+        removableProjectiles.Add(projectile);
         }
     }
     
     // Removal happens in a separate pass because a list cannot change while it is being iterated.
     foreach(GameObject projectile in removableProjectiles) {
     currentProjectile = null;
-    availableProjectiles.Remove(projectile.gameObject);
+    availableProjectiles.Remove(projectile);
 }
     
 if (removableProjectiles != null) {
